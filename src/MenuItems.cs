@@ -1,0 +1,5 @@
+/// <summary>
+/// No members are defined.
+/// </summary>
+public class MenuItems {
+}

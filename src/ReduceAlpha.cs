@@ -1,0 +1,23 @@
+/*
+ * Sets the material alpha once at start.
+ */
+using UnityEngine;
+
+public class ReduceAlpha : MonoBehaviour
+{
+    public float targetAlpha;
+    // Use this for initialization
+    void Start()
+    {
+        // Color is a struct, so the edited copy must be assigned back.
+        Color a = renderer.material.color;
+        a.a = targetAlpha;
+        gameObject.renderer.material.color = a;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

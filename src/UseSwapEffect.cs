@@ -1,0 +1,64 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays all child particle systems. When playerEffect is false, the object destroys itself once
+/// they stop.
+/// </summary>
+public class UseSwapEffect : MonoBehaviour 
+{
+	ParticleSystem[] effect;
+	bool canDelete = false;
+	public bool playerEffect = false;
+	
+	// Use this for initialization
+	void Start () 
+	{
+		effect = GetComponentsInChildren<ParticleSystem>();
+		
+		if(!playerEffect)
+		{
+			foreach(ParticleSystem eff in effect)
+			{
+				eff.Play();
+			}
+			canDelete = false;
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		
+		// Only the last system in the loop decides canDelete, so earlier systems still running do
+		// not prevent deletion.
+		foreach(ParticleSystem eff in effect)
+		{
+			if(eff.isStopped)
+			{
+				canDelete = true;
+			}
+			else
+			{
+				canDelete = false;
+			}
+		}
+		
+		if(!playerEffect && canDelete)
+		{
+			Destroy(gameObject);
+		}
+		
+	}
+	
+	/// <summary>
+	/// Effects marked playerEffect only play through this method and are never destroyed here.
+	/// </summary>
+	public void PlayEffect()
+	{
+		foreach(ParticleSystem eff in effect)
+		{
+			eff.Play();
+		}
+
+	}
+}
