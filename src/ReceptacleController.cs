@@ -81,8 +81,8 @@ public class ReceptacleController : MonoBehaviour {
         if (exitCollision && !isActivated && canPlaySoundDeActivate)
         {            
             SoundManager.instance.PlaySFX(SFXType.SWITCHDEACTIVATED, transform.position);
-            // Gate sounds use index 1, so gatesList needs at least two entries.
-            SoundManager.instance.PlaySFX(SFXType.GATECLOSE, gatesList[1].transform.position);
+            // Gate sounds play at the first gate in gatesList.
+            SoundManager.instance.PlaySFX(SFXType.GATECLOSE, gatesList[0].transform.position);
 
             canPlaySoundDeActivate = false;
         }
@@ -92,7 +92,7 @@ public class ReceptacleController : MonoBehaviour {
         if (isActivated && canPlaySoundActivate)
         {
             SoundManager.instance.PlaySFX(SFXType.SWITCHACTIVATED, transform.position);
-            SoundManager.instance.PlaySFX(SFXType.GATEOPEN, gatesList[1].transform.position);
+            SoundManager.instance.PlaySFX(SFXType.GATEOPEN, gatesList[0].transform.position);
 
             switchManager.BeginAnim();
             canPlaySoundActivate = false;
