@@ -65,6 +65,7 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject clone = Clone(source, map);
+            clone.name = source.name + "(Clone)";
             foreach (Object copy in map.Values)
                 if (copy is Component c) Remap(c, map);
             clone.transform.position = position;
