@@ -12,7 +12,12 @@ public static class Scenes
     public static GameObject Make(string name, Transform parent = null, params Type[] components)
     {
         GameObject go = new GameObject(name, components);
-        if (parent != null) go.transform.parent = parent;
+        if (parent != null)
+        {
+            go.transform.parent = parent;
+            go.transform.localPosition = Vector3.zero;
+            go.transform.localScale = Vector3.one;
+        }
         return go;
     }
 
@@ -93,16 +98,18 @@ public static class Scenes
         player.GetComponent<MoveToPortal>().animationTime = 1;
 
         GameObject robot = Make("Robot1", player.transform, typeof(MeshRenderer));
-        robot.transform.localPosition = Vector3.zero;
         Blink(robot, "PlayerBlinkOut", 0.2f, 0f);
         Blink(robot, "PlayerBlinkIn", 1f, 0.2f);
         Make("PlayerCollider", player.transform, typeof(BoxCollider)).GetComponent<Collider>().isTrigger = true;
 
         GameObject shield = Make("ShieldWeapon", player.transform, typeof(ActivateShield));
-        shield.transform.localPosition = Vector3.zero;
         shield.transform.localScale = new Vector3(6, 2, 6);
         shield.AddComponent<BoxCollider>().isTrigger = true;
         shield.tag = Tags.canAbsorbShield;
+        GameObject front = Make(Tags.shield, player.transform, typeof(BoxCollider));
+        front.transform.localPosition = new Vector3(0, 0, 1.5f);
+        front.GetComponent<Collider>().isTrigger = true;
+        front.tag = Tags.shield;
         return player;
     }
 

@@ -67,7 +67,8 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return Held(key); }
         public static bool GetKeyDown(KeyCode key) { return Held(key) && Changed(key); }
         public static bool GetKeyUp(KeyCode key) { return !Held(key) && Changed(key); }
-        public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
+        /// <summary>An input named in the input settings is a button and an axis at once: a held button reads 1.</summary>
+        public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) && v != 0f ? v : Held(name) ? 1f : 0f; }
         public static float GetAxisRaw(string name) { return GetAxis(name); }
         public static bool anyKey { get { return held.ContainsValue(true); } }
         public static string[] GetJoystickNames() { return (string[])joysticks.Clone(); }
