@@ -67,7 +67,7 @@ namespace UnityEngine
             {
                 foreach (Collider c in Physics.Colliders())
                 {
-                    if (c.isTrigger || c.transform.root == transform.root) continue;
+                    if (c.isTrigger || Owns(c.transform)) continue;
                     Vector3 p = c.transform.position;
                     Vector3 ch = c.half;
                     float top = p.y + ch.y;
@@ -82,6 +82,13 @@ namespace UnityEngine
                 isGrounded = true;
             }
             transform.position = to;
+        }
+
+        bool Owns(Transform t)
+        {
+            for (; t != null; t = t.parent)
+                if (t == transform) return true;
+            return false;
         }
     }
 
