@@ -237,7 +237,6 @@ namespace UnityEngine
     {
         public bool interactable = true;
         public bool blocksRaycasts = true;
-        public float alpha = 1f;
     }
 
     /// <summary>Made with new GameObject(name, typeof(RectTransform)); its rect comes from sizeDelta.</summary>

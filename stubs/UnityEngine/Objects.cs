@@ -54,12 +54,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static Object Instantiate(Object original)
-        {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
-            return Instantiate(original, source.transform.position, source.transform.rotation);
-        }
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
@@ -73,8 +67,6 @@ namespace UnityEngine
             Engine.AwakeHierarchy(clone);
             return map[original];
         }
-
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
         static GameObject Clone(GameObject source, Dictionary<Object, Object> map)
         {
@@ -143,8 +135,6 @@ namespace UnityEngine
         public int layer;
 
         public Transform transform { get; private set; }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params System.Type[] components)
         {
@@ -281,7 +271,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
-        public bool CompareTag(string tag) { return gameObject.CompareTag(tag); }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
@@ -342,7 +331,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         /// <summary>Setting the parent keeps the world position, rotation and scale.</summary>
         public Transform parent
@@ -369,7 +357,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         public Transform FindChild(string name)

@@ -112,8 +112,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
@@ -123,7 +121,6 @@ namespace UnityEngine
         public Collider collider { get; private set; }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public static class Physics
@@ -207,7 +204,7 @@ namespace UnityEngine
                 if (enter > 0f && enter <= nearest)
                 {
                     nearest = enter;
-                    hitInfo = new RaycastHit { collider = c, distance = enter, point = ray.GetPoint(enter) };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return hitInfo.collider != null;

@@ -27,7 +27,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Space, Return, Escape, A, D, E, Q, R, S, W, F5, F9, F10 }
+    public enum KeyCode { None, Space, Escape, R, F5, F9, F10 }
 
     public static class Input
     {

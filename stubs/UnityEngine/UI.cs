@@ -5,7 +5,6 @@ namespace UnityEngine.UI
     public class Text : MonoBehaviour
     {
         public string text = "";
-        public Color color = Color.white;
         public int resizeTextMaxSize = 40;
     }
 
