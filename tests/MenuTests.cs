@@ -418,15 +418,17 @@ public class MenuTests : Game
         Assert.Equal(100f, player.GetComponent<PlayerHealth>().currentHealth);
     }
 
+    static void LastScene()
+    {
+        Scenes.Managers();
+        Scenes.Make("EndingText", null, typeof(Animator), typeof(Text));
+        Scenes.Make("Ending").AddComponent<LastSceneController>();
+    }
+
     [Fact]
     public void J12_Ending_shows_the_lines_in_turn_then_returns_to_the_main_menu()
     {
-        Load("LastScene", () =>
-        {
-            Scenes.Managers();
-            Scenes.Make("EndingText", null, typeof(Animator), typeof(Text));
-            Scenes.Make("Ending").AddComponent<LastSceneController>();
-        });
+        Load("LastScene", LastScene);
         Engine.AddScene("MainMenu", () => Scenes.Managers());
         Assert.True(LevelManager.isGameCompleted);
         Text text = GameObject.Find("EndingText").GetComponent<Text>();
@@ -457,12 +459,7 @@ public class MenuTests : Game
     [Fact]
     public void J12_Cancel_skips_the_ending()
     {
-        Load("LastScene", () =>
-        {
-            Scenes.Managers();
-            Scenes.Make("EndingText", null, typeof(Animator), typeof(Text));
-            Scenes.Make("Ending").AddComponent<LastSceneController>();
-        });
+        Load("LastScene", LastScene);
         Steps(10);
         Input.SetButton("Cancel", true);
         Steps(1);
