@@ -212,13 +212,14 @@ namespace UnityEngine
         internal static object Call(object target, string method, object arg)
         {
             System.Type type = target.GetType();
-            string key = type.FullName + "." + method;
+            int wanted = arg == null ? 0 : 1;
+            string key = type.FullName + "." + method + wanted;
             MethodInfo found;
             if (!methods.TryGetValue(key, out found))
             {
                 for (System.Type t = type; t != null && found == null; t = t.BaseType)
                     foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (m.Name == method && m.GetParameters().Length <= 1 && (found == null || m.GetParameters().Length == 1)) found = m;
+                        if (m.Name == method && m.GetParameters().Length <= 1 && (found == null || m.GetParameters().Length == wanted)) found = m;
                 methods[key] = found;
             }
             if (found == null) return null;
