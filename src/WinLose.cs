@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Persistent level flow: scene lists the scene names by the index a Goal's nextLevel gives.
-/// WinLevel loads a level, RestartLevel reloads the loaded one behind the loading screen, and after
-/// a restart of the same level the Player starts at the last checkpoint.
+/// WinLevel loads a level, RestartLevel reloads the loaded one behind the loading screen, and when
+/// the same level loads again the Player starts at its last checkpoint.
 /// </summary>
 public class WinLose : MonoBehaviour {
 
@@ -29,12 +29,6 @@ public class WinLose : MonoBehaviour {
 
 	public void WinLevel(string level)
 	{
-		// A checkpoint only counts for the level it was reached in.
-		if (level != checkPointLevel)
-		{
-			checkPointLevel = null;
-		}
-
 		Application.LoadLevel(level);
 	}
 
@@ -54,8 +48,10 @@ public class WinLose : MonoBehaviour {
 
 	void OnLevelWasLoaded(int level)
 	{
+		// A checkpoint only counts while its own level is played again; any other level forgets it.
 		if (Application.loadedLevelName != checkPointLevel)
 		{
+			checkPointLevel = null;
 			return;
 		}
 

@@ -416,6 +416,10 @@ public class MenuTests : Game
         GameObject player = GameObject.Find("Player");
         Assert.Equal(new Vector3(0, 1, 4), player.transform.position);
         Assert.Equal(100f, player.GetComponent<PlayerHealth>().currentHealth);
+
+        WinLose.instance.WinLevel("Level2");
+        WinLose.instance.WinLevel("Level1");
+        Assert.Equal(new Vector3(0, 1, 0), GameObject.Find("Player").transform.position);
     }
 
     static void LastScene()

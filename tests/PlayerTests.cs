@@ -92,6 +92,12 @@ public class PlayerTests : Game
         Input.mousePosition = Camera.main.WorldToScreenPoint(target);
         Steps(100);
         Assert.True(Vector3.Dot(player.transform.forward, Vector3.right) > 0.99f);
+
+        LoadingScreenController.isUsingController = true;
+        Input.SetAxis("Mouse X", -1);
+        Steps(100);
+        Assert.True(Vector3.Dot(player.transform.forward, Vector3.left) > 0.99f);
+        Assert.True(player.GetComponent<XboxController>().GetOffSet().x < 0);
     }
 
     [Fact]
