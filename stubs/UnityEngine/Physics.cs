@@ -25,7 +25,7 @@ namespace UnityEngine
             get
             {
                 for (Transform t = transform; t != null; t = t.parent)
-                    if (t.GetComponent<Rigidbody>()) return t.GetComponent<Rigidbody>();
+                    if (t.rigidbody) return t.rigidbody;
                 return null;
             }
         }
@@ -158,13 +158,14 @@ namespace UnityEngine
                 go.transform.position += body.velocity * dt;
             }
             List<Collider> colliders = Colliders();
+            List<Rigidbody> bodies = colliders.ConvertAll(c => c.attachedRigidbody);
             Dictionary<long, KeyValuePair<Collider, Collider>> now = new Dictionary<long, KeyValuePair<Collider, Collider>>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody ra = bodies[i], rb = bodies[j];
                     if (a.gameObject == b.gameObject || (ra && ra == rb) || ignored.Contains(Key(a, b))) continue;
                     if (!a.isTrigger && !b.isTrigger && !ra && !rb) continue;
                     if (!a.Overlaps(b)) continue;
