@@ -78,6 +78,9 @@ public static class Scenes
         menu.currentMenu = menu.mainMenu = main;
     }
 
+    /// <summary>Unity's built-in "Ignore Raycast" layer.</summary>
+    const int IgnoreRaycast = 2;
+
     /// <summary>The main camera, the Player with its scripts and health display, and its shield.</summary>
     public static GameObject Player(Vector3 position)
     {
@@ -96,6 +99,9 @@ public static class Scenes
             typeof(PlayerSoundSource), typeof(XboxController), typeof(RaycastController), typeof(MoveToPortal) })
             player.AddComponent(script);
         player.GetComponent<MoveToPortal>().animationTime = 1;
+        // The aim's rays leave out the "Ignore Raycast" layer that the shield colliders stand on.
+        RaycastController aim = player.GetComponent<RaycastController>();
+        aim.mouseCollisionLayers = aim.playerCollisionLayers = ~(1 << IgnoreRaycast);
 
         GameObject robot = Make("Robot1", player.transform, typeof(MeshRenderer));
         Blink(robot, "PlayerBlinkOut", 0.2f, 0f);
@@ -106,10 +112,12 @@ public static class Scenes
         shield.transform.localScale = new Vector3(6, 2, 6);
         shield.AddComponent<BoxCollider>().isTrigger = true;
         shield.tag = Tags.canAbsorbShield;
+        shield.layer = IgnoreRaycast;
         GameObject front = Make(Tags.shield, player.transform, typeof(BoxCollider));
         front.transform.localPosition = new Vector3(0, 0, 1.5f);
         front.GetComponent<Collider>().isTrigger = true;
         front.tag = Tags.shield;
+        front.layer = IgnoreRaycast;
         return player;
     }
 

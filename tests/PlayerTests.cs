@@ -426,7 +426,9 @@ public class PlayerTests : Game
         Assert.True(aim.RayCastSuccess(box));
 
         wall.SetActive(true);
-        Steps(1);
+        Steps(30); // the Player turns to face the cursor; its own shield must not hide the wall
+        Assert.True(Vector3.Dot(player.transform.forward, Vector3.right) > 0.99f);
+        Assert.Same(wall, aim.playerObjectHit);
         Assert.Null(aim.currentThinMan);
         Assert.True(aim.isPlayerBlocked);
         Assert.False(aim.RayCastSuccess(box));
