@@ -15,6 +15,12 @@ public class AbsorbController : MonoBehaviour
         Messenger.AddListener<GameObject>("use power mouse up", OnUsePowerMouseUp);
     }
 
+    void OnDestroy()
+    {
+        Messenger.RemoveListener<GameObject>("use power", OnUsePower);
+        Messenger.RemoveListener<GameObject>("use power mouse up", OnUsePowerMouseUp);
+    }
+
     // Update is called once per frame
     void Update()
     {

@@ -73,6 +73,11 @@ public class AppearAndDisappear : MonoBehaviour {
 			return;
 		}
 		
+		if(firstTime)
+		{
+			return;
+		}
+		
 		timer += Time.deltaTime;
 		
 		if(timer >= delayBetweenFading)

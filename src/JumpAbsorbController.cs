@@ -70,9 +70,8 @@ public class JumpAbsorbController : MonoBehaviour {
 			timer.SetTimer(cooldown);
 		}
 		
-		// Both timers get the same MyStopWatch component, so the later SetTimer(reset) replaces
-		// the cooldown.
-		activeTimer = GetComponent<MyStopWatch>();
+		// The absorbed time runs on a stopwatch of its own, so it does not replace the cooldown.
+		activeTimer = gameObject.AddComponent<MyStopWatch>();
 		
 		if(activeTimer == null)
 		{

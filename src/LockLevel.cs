@@ -19,7 +19,9 @@ public class LockLevel : MonoBehaviour {
     // Use this for initialization
     void Start() {
         //Delete all player prefs when first play
-        PlayerPrefs.DeleteAll();
+        if (!PlayerPrefs.HasKey("level1:2")) {
+            PlayerPrefs.DeleteAll();
+        }
         LockLevels();
     }
 

@@ -47,10 +47,11 @@ public class ShowUI : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// The cache is not refreshed after UpdateText, so the text is rewritten each frame until
-		// the count matches again.
+		// The cache is refreshed before UpdateText, so the text follows a pad being plugged in or
+		// removed and is rewritten only when the count changes.
 		if(Input.GetJoystickNames().Length != joystick.Length)
 		{
+			joystick = Input.GetJoystickNames();
 			UpdateText();
 		}
 

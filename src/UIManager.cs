@@ -80,9 +80,10 @@ public class UIManager : MonoBehaviour {
 				{
 					Time.timeScale = 1;
 					// Unpausing hides every panel, so a help, option or confirmation panel also
-					// closes and state is left unchanged.
+					// closes and state returns to MAIN.
 					foreach(var e in panel)
 						NGUITools.SetActive(e,false);
+					state = STATE.MAIN;
 				}
 			
 			}

@@ -29,8 +29,7 @@ public class UseSwapEffect : MonoBehaviour
 	void Update () 
 	{
 		
-		// Only the last system in the loop decides canDelete, so earlier systems still running do
-		// not prevent deletion.
+		// The first system still running stops the loop, so any running system prevents deletion.
 		foreach(ParticleSystem eff in effect)
 		{
 			if(eff.isStopped)
@@ -40,6 +39,7 @@ public class UseSwapEffect : MonoBehaviour
 			else
 			{
 				canDelete = false;
+				break;
 			}
 		}
 		

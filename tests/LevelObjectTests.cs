@@ -267,6 +267,25 @@ public class LevelObjectTests : Game
     }
 
     [Fact]
+    public void J28_Automatic_fades_wait_for_the_initial_delay()
+    {
+        AppearAndDisappear appear = null;
+        Load("Level9", () =>
+        {
+            appear = Scenes.Make("Automatic", null, typeof(MeshRenderer)).AddComponent<AppearAndDisappear>();
+            appear.automatic = true;
+            appear.fadeInOutTimerLimit2 = 0.2f;
+            appear.initialDelay = 1;
+            appear.delayBetweenFading = 0.3f;
+        });
+        appear.renderer.material.color = new Color(1, 1, 1, 0);
+        Steps(45);
+        Assert.Equal(0f, appear.renderer.material.color.a);
+        Steps(15);
+        Assert.InRange(appear.renderer.material.color.a, 0.1f, 0.8f);
+    }
+
+    [Fact]
     public void J29_Moving_and_tinted_scenery()
     {
         GameObject hover = null, swap = null, red = null, blue = null, field = null, opacity = null, star = null, faint = null, tiles = null, bucket = null, grid = null, a = null, b = null, carrier = null, player = null;
@@ -367,6 +386,12 @@ public class LevelObjectTests : Game
         });
         Steps(1);
         Assert.False(board.gameObject.activeSelf);
+        Assert.Equal("Press Space", text.text);
+        Input.SetJoystickNames("Pad");
+        Steps(1);
+        Assert.Equal("Press A", text.text);
+        Input.SetJoystickNames();
+        Steps(1);
         Assert.Equal("Press Space", text.text);
         player.transform.position = new Vector3(0, 0.5f, -2);
         Steps(1);

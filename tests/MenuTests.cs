@@ -181,6 +181,17 @@ public class MenuTests : Game
         ui.OnClick("No");
         Assert.Equal(new[] { true, false, false, false, false }, Shown(panels));
         ui.OnClick("Restart");
+        for (int i = 0; i < 3; i++) // pause, unpause with the question open, pause again
+        {
+            Input.SetKey(KeyCode.Escape, false);
+            Steps(1);
+            Input.SetKey(KeyCode.Escape, true);
+            Steps(1);
+        }
+        ui.OnClick("Resume");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(new[] { false, false, false, false, false }, Shown(panels));
+        ui.OnClick("Restart");
         ui.OnClick("Yes");
         Assert.Equal(2, builds);
 
@@ -274,6 +285,10 @@ public class MenuTests : Game
         Application.LoadLevel("Level1_3");
         LockLevel.UnlockNextLevel();
         Assert.Equal(1, PlayerPrefs.GetInt("level1:4"));
+        Application.LoadLevel("Splashscreen");
+        Steps(1);
+        Assert.Equal(1, PlayerPrefs.GetInt("level1:4"));
+        Application.LoadLevel("Level1_3");
         LockLevel.UnlockAndLoadNextLevel();
         Assert.Equal("Level1_4", Application.loadedLevelName);
         Assert.Equal(0, PlayerPrefs.GetInt("level1:5"));

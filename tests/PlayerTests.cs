@@ -304,7 +304,9 @@ public class PlayerTests : Game
         Steps(5);
         Assert.Contains("Sound: JUMP", Log());
         Assert.True(player.transform.position.y > 1f);
-        Steps(50);
+        Steps(35);
+        Assert.True(jump.isAbsorbed); // the cooldown clock that ran before does not shorten it
+        Steps(15);
         Assert.False(jump.isAbsorbed);
     }
 
@@ -381,6 +383,11 @@ public class PlayerTests : Game
         Assert.Contains("Power Used: Plain", Log());
         Fire(false);
         Assert.Contains("Power Used Mouse Up: Plain", Log());
+        Object.Destroy(plain.gameObject);
+        Steps(1);
+        Log();
+        Fire(true);
+        Assert.DoesNotContain("Power Used", Log());
     }
 
     [Fact]
@@ -554,7 +561,7 @@ public class PlayerTests : Game
                 {
                     ParticleSystem system = Scenes.Make("System" + i, owner.transform, typeof(ParticleSystem)).particleSystem;
                     system.loop = false;
-                    system.duration = 0.5f;
+                    system.duration = i == 0 ? 1f : 0.5f;
                 }
             }
             effect.AddComponent<UseSwapEffect>();
@@ -566,6 +573,8 @@ public class PlayerTests : Game
         playerEffect.GetComponent<UseSwapEffect>().PlayEffect();
         Assert.True(playerEffect.GetComponentsInChildren<ParticleSystem>()[1].isPlaying);
         Steps(30);
+        Assert.True(effect); // its first system still plays
+        Steps(25);
         Assert.False(effect);
         Assert.True(playerEffect);
     }
