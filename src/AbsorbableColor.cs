@@ -120,6 +120,7 @@ public class AbsorbableColor : MonoBehaviour {
 
 			fadingOff = false;
 			waitFadeOffTimer = 0;
+			timer = 0f;
 
 			isUsingPower = false; 
 

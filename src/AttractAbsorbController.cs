@@ -83,10 +83,6 @@ public class AttractAbsorbController : MonoBehaviour {
 		// while the shield stays inside.
 		if(other.tag=="CanAbsorbShield" && ActivateShieldScript.IsCollidable)
 		{
-			// "absorb power" is broadcast twice, before and after isAbsorbed is set, so listeners
-			// run twice per absorb.
-			Messenger.Broadcast("absorb power", this.gameObject);
-			
 			// Range(0,2) on ints returns 0 or 1, so each completion sound has an even chance.
 			if(UnityEngine.Random.Range (0,2) == 0)
 			{				

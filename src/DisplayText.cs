@@ -64,7 +64,7 @@ public class DisplayText : MonoBehaviour
             isDebugShow = !isDebugShow;
         }
 
-        if (Input.GetKey(KeyCode.R))
+        if (Input.GetKeyDown(KeyCode.R))
         {
             isDebugShow = !isDebugShow;
         }

@@ -103,6 +103,7 @@ public class FallingPlatformLogic : MonoBehaviour
             t = 0f;
             t2 = 0f;
 			changeColorRed = true;
+			changeColorYellow = false;
             hasVibratedMore = true;
 		}
 		if (timer > timeLimitToFall && !hasFell)

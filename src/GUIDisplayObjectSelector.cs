@@ -59,7 +59,7 @@ public class GUIDisplayObjectSelector : MonoBehaviour {
 				newPos.y = -6f;
 				transform.FindChild("3DGUICamera").camera.orthographicSize = 2f;
 			}
-			else if (absorbedObject.name == "Jump")
+			else if (absorbedObject.name.Replace("(Clone)", string.Empty) == "Jump")
 			{
 				newPos.y = -3.9f;
 				transform.FindChild("3DGUICamera").camera.orthographicSize = 1.5f;

@@ -179,10 +179,6 @@ public class JumpAbsorbController : MonoBehaviour {
 		// though this runs on every physics step.
 		if(other.tag=="CanAbsorbShield" && ActivateShieldScript.IsCollidable)
 		{
-			// Broadcast twice, before and after isAbsorbed is set, so listeners receive it twice
-			// per absorb.
-			Messenger.Broadcast("absorb power", this.gameObject);
-			
 			if(UnityEngine.Random.Range (0,2) == 0)
 			{				
 				player.GetComponent<PlayerSoundSource>().PlayCompleteSFX();

@@ -23,6 +23,7 @@ public sealed class MessengerHelper : MonoBehaviour
 public class PlayerMessenger : MonoBehaviour
 {
     public GameObject absorbedObject;
+    bool isUsingPower;
     
     // Use this for initialization
     void Start()
@@ -35,13 +36,15 @@ public class PlayerMessenger : MonoBehaviour
     {
         if(Input.GetButton(Tags.UsePower) || Input.GetAxis(Tags.UsePower) > Tags.XboxSen) //XBOX CONTROLLER SUPPORT
         {
+            isUsingPower = true;
             UsePower();
         }
 
-        // An axis reading at or below 0.1 also matches when nothing is pressed, so this event is
-        // sent on idle frames as well.
-        if (Input.GetButtonUp(Tags.UsePower) || Input.GetAxis(Tags.UsePower) <= Tags.XboxSen)
+        // The axis falling to 0.1 or below counts as a release only after a press, so this event
+        // is sent once and not on idle frames.
+        if (Input.GetButtonUp(Tags.UsePower) || (isUsingPower && Input.GetAxis(Tags.UsePower) <= Tags.XboxSen))
         {
+            isUsingPower = false;
             UsePowerMouseUp();
         }
     }

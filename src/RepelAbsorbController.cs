@@ -85,9 +85,6 @@ public class RepelAbsorbController : MonoBehaviour
 		// to one absorb.
 		if(other.tag=="CanAbsorbShield" && ActivateShieldScript.IsCollidable)
 		{
-			// "absorb power" goes out twice per absorb, before and after isAbsorbed is set.
-			Messenger.Broadcast("absorb power", this.gameObject);
-				
 			if(UnityEngine.Random.Range (0,2) == 0)
 			{				
 				player.GetComponent<PlayerSoundSource>().PlayCompleteSFX();

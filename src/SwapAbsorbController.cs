@@ -78,7 +78,6 @@ public class SwapAbsorbController : MonoBehaviour
 			// although OnTriggerStay fires every physics step.
 			if(ActivateShieldScript.IsCollidable)
 			{
-				Messenger.Broadcast<GameObject>("absorb power", gameObject);
 				// Range with ints excludes the upper bound, so this picks 0 or 1 evenly.
 				if (Random.Range(0, 2) == 0)
 				{

@@ -265,7 +265,7 @@ public class PlayerTests : Game
         Assert.Empty(absorbed);
 
         PressShield();
-        Assert.Equal(new[] { power, power }, absorbed);
+        Assert.Equal(new[] { power }, absorbed);
         Assert.Contains("Sound: ABSORBSUCCESS", Log());
         Assert.NotNull(GameObject.Find("Attractor(Clone)"));
         Assert.False(shield.IsCollidable);
@@ -277,9 +277,9 @@ public class PlayerTests : Game
         Assert.Equal(1f, robot.material.color.a, 3);
 
         Steps(10);
-        Assert.Equal(2, absorbed.Count);
+        Assert.Single(absorbed);
         PressShield();
-        Assert.Equal(4, absorbed.Count);
+        Assert.Equal(2, absorbed.Count);
 
         power.transform.parent.position = new Vector3(0, 1, 10);
         Steps(1);
