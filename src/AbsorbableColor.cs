@@ -177,7 +177,7 @@ public class AbsorbableColor : MonoBehaviour {
 			SoundManager.instance.PlaySFX(SFXType.ABSORBSUCCESS2, transform.position);
 			isAbsorbed = true;
 			Messenger.Broadcast<GameObject>("absorb power", gameObject);
-			Instantiate(Attractor, transform.position + new Vector3(0,0,0), Quaternion.identity);
+			Instantiate(Attractor, transform.position, Quaternion.identity);
 		}
 
 		if (other.tag == "CanAbsorbShield")

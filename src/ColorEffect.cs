@@ -28,7 +28,7 @@ public class ColorEffect : MonoBehaviour
 	{
 		rigidbody.velocity = transform.forward * speed;
 		
-		Quaternion lookAngle = Quaternion.LookRotation(target.position - (transform.position - new Vector3(0,0,0)),
+		Quaternion lookAngle = Quaternion.LookRotation(target.position - transform.position,
 			transform.up);
 		// Turns at most angle degrees per frame.
 		rigidbody.MoveRotation(Quaternion.RotateTowards(transform.rotation, lookAngle, angle));

@@ -62,10 +62,8 @@ public class Goal : MonoBehaviour {
 		{
 			hasMoved = true;
 			
-			Vector3 newPos = new Vector3(1,0,0);
-			
 			// The target is one unit along the parent's local x axis from the parent's position.
-			moveScript.Move(transform.parent.position + transform.parent.TransformDirection(newPos));
+			moveScript.Move(transform.parent.position + transform.parent.TransformDirection(Vector3.right));
 			
 			SpawnWinParticle();
 		}

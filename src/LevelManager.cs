@@ -172,7 +172,7 @@ public class LevelManager : MonoBehaviour {
 					if (lockedLevel) {
 						// The lock overlay is hidden by full transparency and by stopping
 						// raycasts, not by deactivation, so Find can still locate it later.
-						lockedLevel.GetComponent<Image>().color = new Color (0f, 0f, 0f, 0f);
+						lockedLevel.GetComponent<Image>().color = Color.clear;
 						lockedLevel.GetComponent<CanvasGroup>().interactable = false;
 						lockedLevel.GetComponent<CanvasGroup>().blocksRaycasts = false;
 					} else {
@@ -245,7 +245,7 @@ public class LevelManager : MonoBehaviour {
 				// Check if levels exists and if so handle locked level text
 				GameObject lockedLevel = GameObject.Find("LockedLevel" + idx);
 				if (lockedLevel) {
-					lockedLevel.GetComponent<Image>().color = new Color (0f, 0f, 0f, 0f);
+					lockedLevel.GetComponent<Image>().color = Color.clear;
 					lockedLevel.GetComponent<CanvasGroup>().interactable = false;
 					lockedLevel.GetComponent<CanvasGroup>().blocksRaycasts = false;
 				} else {
@@ -277,7 +277,7 @@ public class LevelManager : MonoBehaviour {
 				// Check if levels exists and if so handle locked level text
 				GameObject lockedLevel = GameObject.Find("LockedLevel" + idx);
 				if (lockedLevel) {
-					lockedLevel.GetComponent<Image>().color = new Color (1f, 1f, 1f, 1f);
+					lockedLevel.GetComponent<Image>().color = Color.white;
 					lockedLevel.GetComponent<CanvasGroup>().interactable = true;
 					lockedLevel.GetComponent<CanvasGroup>().blocksRaycasts = true;
 				} else {

@@ -23,7 +23,7 @@ public class MenuController : MonoBehaviour {
 
         RectTransform rectTransform = GetComponent<RectTransform>();
         // Zeroes both offsets so the panel fills its anchors whatever its position in the editor.
-        rectTransform.offsetMax = rectTransform.offsetMin = new Vector2(0, 0);
+        rectTransform.offsetMax = rectTransform.offsetMin = Vector2.zero;
     }
 
     public void Update() {

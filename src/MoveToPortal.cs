@@ -24,7 +24,7 @@ public class MoveToPortal : MonoBehaviour {
 	{
 		GetComponent<RotatePlayerController>().enabled=false;
 		gameObject.rigidbody.useGravity=false;
-		gameObject.rigidbody.velocity =new Vector3(0,0,0);
+		gameObject.rigidbody.velocity =Vector3.zero;
 		iTween.MoveTo(gameObject,iTween.Hash("position",v,"time",animationTime,"easetype",iTween.EaseType.easeOutQuad));
 	}
 }

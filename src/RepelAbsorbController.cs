@@ -98,7 +98,7 @@ public class RepelAbsorbController : MonoBehaviour
 			
 			Messenger.Broadcast("absorb power", this.gameObject);
 			
-			Instantiate(Attractor, transform.position + new Vector3(0,0,0), Quaternion.identity);
+			Instantiate(Attractor, transform.position, Quaternion.identity);
 			iTweenEvent.GetEvent(PlayerRobot, "PlayerBlinkOut").Play();
 			iTweenEvent.GetEvent(PlayerRobot, "PlayerBlinkIn").Play();
 			

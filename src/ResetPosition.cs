@@ -35,7 +35,7 @@ public class ResetPosition : MonoBehaviour {
 		}
 		
 		// Physics stays off after Spawn until the scale is back to exactly (1,1,1).
-		if(gameObject.transform.localScale == new Vector3(1, 1, 1) && rigidbody) 
+		if(gameObject.transform.localScale == Vector3.one && rigidbody) 
 		{
 			rigidbody.isKinematic = false;
 		}
@@ -62,8 +62,7 @@ public class ResetPosition : MonoBehaviour {
 		}
 		
 		transform.position = startingPosition;
-		transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-		gameObject.transform.localScale = new Vector3(0, 0, 0);
+		gameObject.transform.localScale = Vector3.zero;
 		GetComponent<MyItweenScale>().Scale();
 	}
 }

@@ -10,7 +10,7 @@ public class SwapAbsorbController : MonoBehaviour
 	public bool isAbsorbed = false;
 	public Transform canAbsorbParticle;
 	private Transform particle;
-	public Vector3 particleOffset = new Vector3(0f, 0f, 0f);
+	public Vector3 particleOffset = Vector3.zero;
 	public GameObject Attractor;
 	private bool bright = false;
 	private bool lightUp = false;
@@ -90,7 +90,7 @@ public class SwapAbsorbController : MonoBehaviour
 				isAbsorbed = true;
 				Messenger.Broadcast<GameObject>("absorb power", gameObject);
 				//instantiate the magnetic attractor
-				Instantiate(Attractor, transform.position + new Vector3(0f, 0f, 0f), Quaternion.identity);
+				Instantiate(Attractor, transform.position, Quaternion.identity);
 				iTweenEvent.GetEvent(PlayerRobot, "PlayerBlinkOut").Play();
 				iTweenEvent.GetEvent(PlayerRobot, "PlayerBlinkIn").Play();
 				ActivateShieldScript.IsCollidable = false;
