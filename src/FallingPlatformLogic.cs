@@ -132,12 +132,12 @@ public class FallingPlatformLogic : MonoBehaviour
 	void ChangeColorAndBlink(Color targetColor, float duration, float targetAlpha)
 	{
 		//Make targetColor transparent
-        Color targetColor1 = targetColor;
+        Color blinkColor = targetColor;
         // Alpha ping-pongs between targetAlpha and 1 over each duration to make the blink.
-        targetColor1.a = Mathf.Lerp(targetAlpha, 1.0f, Mathf.PingPong(Time.time, duration) / duration);
+        blinkColor.a = Mathf.Lerp(targetAlpha, 1.0f, Mathf.PingPong(Time.time, duration) / duration);
 
 		gameObject.renderer.material.color = Color.Lerp (gameObject.renderer.material.color, 
-                                                         targetColor1, t);
+                                                         blinkColor, t);
 
 		if (t < 1f) {
 

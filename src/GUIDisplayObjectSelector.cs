@@ -72,11 +72,9 @@ public class GUIDisplayObjectSelector : MonoBehaviour {
 
 			// Spawned instances carry a "(Clone)" suffix, so stripping it gives the prefab name,
 			// e.g. "Jump(Clone)" loads ".../Master/Jump".
-			var strToRemove = "(Clone)";
-			var modifiedName = absorbedObject.name;
-			modifiedName = modifiedName.Replace(strToRemove, string.Empty);
+			string prefabName = absorbedObject.name.Replace("(Clone)", string.Empty);
 
-			displayedObj = Instantiate(Resources.Load("Prefabs/Objects/Absorbable Objects/Master/" + modifiedName, typeof(GameObject)), newPos, transform.rotation) as GameObject;
+			displayedObj = Instantiate(Resources.Load("Prefabs/Objects/Absorbable Objects/Master/" + prefabName, typeof(GameObject)), newPos, transform.rotation) as GameObject;
 			// Layer 10 is applied to every child, inactive ones included, so the whole copy is on
 			// one layer.
 			SetLayerRecursively(displayedObj, 10);
@@ -96,11 +94,11 @@ public class GUIDisplayObjectSelector : MonoBehaviour {
 					newJump.rigidbody.isKinematic = true;
 				}
 
-                Transform newJumpCylinder = newJump.transform.FindChild("ParticleAura");
+                Transform newJumpParticleAura = newJump.transform.FindChild("ParticleAura");
 
-                if (newJumpCylinder)
+                if (newJumpParticleAura)
                 {
-                    newJumpCylinder.particleSystem.enableEmission = false;
+                    newJumpParticleAura.particleSystem.enableEmission = false;
                 }
 
 			}
