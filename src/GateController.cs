@@ -22,21 +22,21 @@ public class GateController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Example: 3 switches with 2 active give 2 - 1 = 1, which unlocks at the default minimum.
-        int temp = 0;
+        int total = 0;
         foreach (ReceptacleController r in switchesList)
         {
             if (r.isActivated)
             {
-                temp++;
+                total++;
                 
             }
             else
             {
-                temp--;
+                total--;
             }
         }
 
-        if (temp >= minumumToUnlock)
+        if (total >= minumumToUnlock)
         {
             isUnlocked = true;
         }
@@ -45,6 +45,6 @@ public class GateController : MonoBehaviour {
             isUnlocked = false;
         }
 
-        count = temp;
+        count = total;
 	}
 }

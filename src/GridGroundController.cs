@@ -5,55 +5,55 @@ using UnityEngine;
 /// </summary>
 public class GridGroundController : MonoBehaviour {
 
-    float tempY;
+    float height;
 
     byte redColor = 255;
     byte greenColor = 255;
-    byte increase = 60;
+    byte colorStep = 60;
 
     void Awake()
     {
-        BoxCollider temp = GetComponent<BoxCollider>();
+        BoxCollider boxCollider = GetComponent<BoxCollider>();
 
-        if (temp != null)
+        if (boxCollider != null)
         {
-            temp.enabled = false;
+            boxCollider.enabled = false;
         }
 
-        tempY = transform.position.y;
+        height = transform.position.y;
 
-        Material[] tempMat = GetComponent<MeshRenderer>().materials;
+        Material[] materials = GetComponent<MeshRenderer>().materials;
 
         // Each 3 units above zero takes 60 off the green byte. Example: y = 7 gives two steps, so
         // green ends at 135.
-        if (tempY > 0)
+        if (height > 0)
         {
-            while (tempY > 0)
+            while (height > 0)
             {
-                tempY = tempY - 3;
+                height = height - 3;
 
-                if (tempY > 0)
+                if (height > 0)
                 {
-                    greenColor = (byte)(greenColor - increase);
+                    greenColor = (byte)(greenColor - colorStep);
                 }
             }
         }
-        else if (tempY < 0)
+        else if (height < 0)
         {
-            while (tempY > 0)
+            while (height > 0)
             {
-                tempY = tempY + 3;
+                height = height + 3;
 
-                if (tempY < 0)
+                if (height < 0)
                 {
-                    redColor = (byte)(redColor - increase);
+                    redColor = (byte)(redColor - colorStep);
                 }
             }
 
         }
 
         // Only this fixed colour is applied; the computed bytes are not used.
-        tempMat[0].color = new Color32(255, 255, 255, 25);
+        materials[0].color = new Color32(255, 255, 255, 25);
     }
 
 	// Use this for initialization

@@ -54,9 +54,9 @@ public class ReceptacleController : MonoBehaviour {
         if (otherObject != null)
         {
             // Distance uses only x and z, so height does not matter.
-            Vector2 temp = new Vector2(transform.position.x, transform.position.z);
-            Vector2 temp2 = new Vector2(otherObject.transform.position.x, otherObject.transform.position.z);
-            distance = Vector2.Distance(temp, temp2);
+            Vector2 switchPosition = new Vector2(transform.position.x, transform.position.z);
+            Vector2 objectPosition = new Vector2(otherObject.transform.position.x, otherObject.transform.position.z);
+            distance = Vector2.Distance(switchPosition, objectPosition);
         }
 
 

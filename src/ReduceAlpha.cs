@@ -10,9 +10,9 @@ public class ReduceAlpha : MonoBehaviour
     void Start()
     {
         // Color is a struct, so the edited copy must be assigned back.
-        Color a = renderer.material.color;
-        a.a = targetAlpha;
-        gameObject.renderer.material.color = a;
+        Color color = renderer.material.color;
+        color.a = targetAlpha;
+        gameObject.renderer.material.color = color;
     }
 
     // Update is called once per frame

@@ -15,11 +15,11 @@ public class SwitchLineController : MonoBehaviour {
     void Awake()
     {
         //Disable any automatic physics collisions
-        MeshCollider temp = GetComponent<MeshCollider>();
+        MeshCollider meshCollider = GetComponent<MeshCollider>();
         
-        if (temp != null)
+        if (meshCollider != null)
         {
-            temp.enabled = false;
+            meshCollider.enabled = false;
         }
 
         //Grab the line manager script

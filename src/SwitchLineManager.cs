@@ -41,11 +41,11 @@ public class SwitchLineManager : MonoBehaviour {
 
 
         // Make the lines go from left to right
-        foreach (SwitchLineController i1 in switchLineList)
+        foreach (SwitchLineController line in switchLineList)
         {
            
-            i1.renderer.material.shader = Shader.Find("Particles/Additive");
-            i1.renderer.material.SetColor("_TintColor", Color.green);
+            line.renderer.material.shader = Shader.Find("Particles/Additive");
+            line.renderer.material.SetColor("_TintColor", Color.green);
             yield return new WaitForSeconds(.05f);
 
 
