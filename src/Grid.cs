@@ -76,7 +76,7 @@ public class Grid : MonoBehaviour {
 				normals[z*vSize+x] = Vector3.up;
 				// UV alternates 0 and 1 per vertex, so each tile's texture is mirrored relative to
 				// its neighbours.
-				uv[z*vSize+x] = new Vector2((float)x%2,(float)z%2);
+				uv[z*vSize+x] = new Vector2(x%2,z%2);
 			}
 		}
 		
